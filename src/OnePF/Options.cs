@@ -1,0 +1,6 @@
+namespace OnePF
+{
+	public class Options
+	{
+	}
+}
