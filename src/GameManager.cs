@@ -96,6 +96,7 @@ public class GameManager : MonoBehaviour {
     }
     void Update()
     {
+        LevelTimer();
         // The limit is below 1 rather than 0, so failure comes once the whole-second count reaches
         // zero.
         if ((allowTimer) && (Level_clockTime < 1))

@@ -126,7 +126,7 @@ public class MainMenuController : MonoBehaviour {
         LoadingSplash.SetActive(true);
         garagePanel.SetActive(false);
 
-        Application.LoadLevel("Level1");
+        Application.LoadLevel("Level" + lvlNo);
     }
 
 
