@@ -9,7 +9,7 @@ namespace UnityEngine.SceneManagement
 {
 	public static class SceneManager
 	{
-		public const float frameLength = 0.02f;
+		internal const float frameLength = 0.02f;
 		public static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<(string name, Action build)> scenes = new List<(string name, Action build)>();
 		internal static int current, pending = -1;
