@@ -13,6 +13,7 @@ public class GameManager : MonoBehaviour {
     public bool allowTimer = false;
     public GameObject Thief;
     public int vehicleIndex;
+    bool isFailed = false;
 
     void Start()
     {
@@ -64,9 +65,9 @@ public class GameManager : MonoBehaviour {
 
     public IEnumerator LevelFailed()
     {
-        // This is cleared before the wait so the timer check in Update cannot start this coroutine
-        // again.
+        // These are set before the wait so the checks in Update cannot start this coroutine again.
         allowTimer = false;
+        isFailed = true;
         yield return new WaitForSeconds(2f);
         UIController.GetComponent<UIController>().LevelFailed();
         Time.timeScale = 0f;
@@ -108,7 +109,7 @@ public class GameManager : MonoBehaviour {
 
         // In these scenes the player also fails when more than 170 units from Thief, measured from
         // whichever camera object exists.
-        if (Application.loadedLevelName == "Level1" || Application.loadedLevelName == "Level4")
+        if (!isFailed && (Application.loadedLevelName == "Level1" || Application.loadedLevelName == "Level4"))
         {
             if (GameObject.Find("Camera_Vehicle") != null)
             {

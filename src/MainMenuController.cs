@@ -15,6 +15,7 @@ public class MainMenuController : MonoBehaviour {
 	void Start () {
 
         vehicleIndex = 0;
+        PlayerPrefs.SetInt("VehicleNo", vehicleIndex);
 
         // Level end leaves timeScale at 0, and LoadingLevel waits on scaled time, so it must be
         // set back to 1.

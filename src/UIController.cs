@@ -118,8 +118,9 @@ public class UIController : MonoBehaviour {
 		UI_LevelCompletePanel.SetActive(true);
 
 		// Stores the index of the next scene, so completing a level unlocks the one after it;
-		// replaying an earlier level lowers the stored value.
-		PlayerPrefs.SetInt("LevelsUnlocked", Application.loadedLevel + 1);
+		// replaying an earlier level keeps the higher stored value.
+		if (Application.loadedLevel + 1 > PlayerPrefs.GetInt("LevelsUnlocked"))
+			PlayerPrefs.SetInt("LevelsUnlocked", Application.loadedLevel + 1);
 
 		// Listeners are switched off only if those cameras still exist; whichever of them is
 		// active would otherwise keep playing sound behind the result panel.

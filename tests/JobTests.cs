@@ -151,8 +151,10 @@ public class JobTests
 	public void StrayingFarFromTheThiefFailsLevel1()
 	{
 		Level(1);
-		Run("move Player 0 0 240", "wait 2.1");
+		string output = Run("move Player 0 0 240", "wait 2.1");
 		Assert.True(Active("LevelFailed"));
+		output += Run("send UIController PauseGame", "wait 1");
+		Assert.Equal(1, output.Split("Advertisement: video ad shown").Length - 1);
 	}
 
 	[Fact]
@@ -164,6 +166,9 @@ public class JobTests
 		Assert.False(Active("InGame") || Active("PauseButton") || Script<AudioListener>("Camera_Character").enabled);
 		Assert.Equal(3, PlayerPrefs.GetInt("LevelsUnlocked"));
 		Assert.Equal(0f, Time.timeScale);
+		PlayerPrefs.SetInt("LevelsUnlocked", 5);
+		Run("send UIController LevelComplete");
+		Assert.Equal(5, PlayerPrefs.GetInt("LevelsUnlocked"));
 	}
 
 	[Fact]
